@@ -12,6 +12,7 @@ namespace TorvaRo
     }
     static class Program
     {
+        static Mutex mtx;
         /// <summary>
         /// The main entry point for the application.
         /// </summary>
@@ -19,7 +20,6 @@ namespace TorvaRo
         static void Main()
         {
             bool isNewInstance;
-            Mutex mtx;
             // The named mutex is held for the whole process, so only one copy runs; a second
             // launch sees isNewInstance false and exits.
             mtx = new Mutex(true, "F8D8B92B-0BED-4D75-8095-ABF96EFB56AB", out isNewInstance);
